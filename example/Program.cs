@@ -45,11 +45,7 @@ public static class Program
 		foreach (var message in new[] { "Update", "FixedUpdate", "LateUpdate", "OnGUI" })
 			foreach (var g in GameObject.scene.ToArray()) g.SendMessage(message);
 		if (Camera.main is Camera c) Console.WriteLine($"View {c.transform.position} {c.transform.rotation.eulerAngles}");
-		if (Application.levelToLoad is int level)
-		{
-			Application.levelToLoad = null;
-			Load(level);
-		}
+		if (Application.levelToLoad is int level) { Application.levelToLoad = null; Load(level); }
 	}
 
 	public static void Main(string[] args)

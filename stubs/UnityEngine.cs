@@ -77,12 +77,7 @@ namespace UnityEngine
 		List<Component> components = new();
 		public GameObject(string name) { this.name = name; scene.Add(this); }
 		public static GameObject Find(string name) => scene.Find(g => g.name == name);
-		public T AddComponent<T>() where T : Component, new()
-		{
-			var c = new T { gameObject = this };
-			components.Add(c);
-			return c;
-		}
+		public T AddComponent<T>() where T : Component, new() { var c = new T { gameObject = this }; components.Add(c); return c; }
 		public T GetComponent<T>() where T : Component => (T)components.Find(c => c is T);
 		public void SendMessage(string methodName)
 		{

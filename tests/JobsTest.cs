@@ -56,11 +56,12 @@ public class JobsTest
 	[Fact]
 	public void LeaveCathedral()
 	{
-		Run(1, "Mouse X=-17.142857");
-		var refused = Run(1, "E,Mouse X=17.142857");
+		Run(12, "E,Mouse X=17.142857");
+		Run(1, "Mouse X=17.142857");
+		var refused = Run(1, "E,Mouse X=-17.142857");
 		Assert.Contains("нужно собрать", refused);
 		Assert.DoesNotContain("LoadLevel", refused);
-		Run(13, "E,Mouse X=17.142857");
+		Run(1, "E,Mouse X=17.142857");
 		Assert.Contains("(E) Покинуть Собор.", Run(1, "E"));
 		Assert.NotNull(GameObject.Find("EndGame"));
 	}
