@@ -1,4 +1,4 @@
-// The host's part in place of Unity: builds the two levels, feeds the input a line a frame, runs the frames.
+// The host's part in place of Unity: builds the levels and runs a frame an input line.
 using System;
 using UnityEngine;
 
@@ -36,7 +36,7 @@ public static class Program
 	{
 		Input.pressed.Clear();
 		Input.axes.Clear();
-		foreach (var item in line.Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries))
+		foreach (var item in line.Split(',', StringSplitOptions.TrimEntries))
 		{
 			var pair = item.Split('=');
 			if (pair.Length > 1) Input.axes[pair[0]] = float.Parse(pair[1]);
@@ -48,9 +48,9 @@ public static class Program
 		if (Application.levelToLoad is int level) { Application.levelToLoad = null; Load(level); }
 	}
 
-	public static void Main(string[] args)
+	public static void Main()
 	{
-		Load(args.Length > 0 ? int.Parse(args[0]) : 0);
+		Load(0);
 		while (!Application.quit && Console.ReadLine() is string line) Frame(line);
 	}
 }

@@ -1,4 +1,4 @@
-// A stand-in for the Unity engine: only the members that the scripts in src/ and the start in example/ call.
+// A stand-in for the Unity engine, with only the members that src/ and example/ call.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

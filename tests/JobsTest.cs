@@ -40,6 +40,10 @@ public class JobsTest
 		Assert.Equal(0.3, player.position.y, 0.05);
 		Run(30, "");
 		Assert.Equal(0, player.position.y);
+		Input.pressed.Add("Jump");
+		GameObject.Find("Player").SendMessage("Update");
+		Run(1, "");
+		Assert.True(player.position.y > 0);
 	}
 
 	[Fact]

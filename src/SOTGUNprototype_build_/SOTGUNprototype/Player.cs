@@ -21,6 +21,7 @@ public class Player : MonoBehaviour
 	private Vector3 moveDirection = Vector3.zero;
 	CollisionFlags flags;
 	bool grounded = false;
+	bool jumpKey;
 	
 	// SPEED PARAMETERS 
 	private float xSpeed = 100.0f; 		// Mouse sensetivity X
@@ -58,6 +59,7 @@ public class Player : MonoBehaviour
 		void Update()
 		{
 			TimeRuning();
+			jumpKey |= Input.GetButtonDown ("Jump");
 			
 			// Toggle Boost Speed
 			if (Input.GetKeyDown(KeyCode.LeftShift))
@@ -122,7 +124,7 @@ public class Player : MonoBehaviour
 			moveDirection = transform.TransformDirection (moveDirection);
 			moveDirection *= speed / speedParam;// Speed
 			
-			if (Input.GetButtonDown ("Jump") & JumpTimer<=0.0f) { 
+			if (jumpKey & JumpTimer<=0.0f) { 
 				JumpTimer=0.6f;
 				moveDirection.y = jumpSpeed;
 			} 
@@ -138,6 +140,7 @@ public class Player : MonoBehaviour
 		CharacterController controller = GetComponent<CharacterController>();
 		flags = controller.Move(moveDirection * Time.deltaTime);// Move Controller
 		grounded = (flags & CollisionFlags.CollidedBelow) != 0;
+		jumpKey = false;
 	}
 	
 	void LateUpdate()// Mouse looking
