@@ -176,7 +176,7 @@ public class Player : MonoBehaviour
 	void OnGUI()
 	{
 		if(GVAR_KeyAmnt>0){
-			GUI.Label(new Rect(60, Screen.height-80, 200, 30), string.Empty+GVAR_KeyAmnt+"/13"); 
+			GUI.Label(new Rect(60, Screen.height-80, 200, 30), GVAR_KeyAmnt+"/13"); 
 		}
 		
 		if(GVAR_ObjMSG!=string.Empty){
