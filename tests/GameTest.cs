@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class JobsTest
+public class GameTest
 {
 	System.IO.StringWriter output = new();
-	public JobsTest() { Console.SetOut(output); Program.Load(0); }
+	public GameTest() { Console.SetOut(output); Program.Load(0); }
 	Transform player => GameObject.Find("Player").transform;
 	string Run(int frames, string line)
 	{
